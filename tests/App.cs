@@ -19,6 +19,8 @@ namespace ConfigApp.Tests
     /// </summary>
     static class App
     {
+        public const BindingFlags Instance = BindingFlags.NonPublic | BindingFlags.Instance;
+
         public static readonly string InstallDir = Path.Combine(Path.GetTempPath(), "configapp-tests-" + Guid.NewGuid());
 
         static App()
@@ -55,21 +57,25 @@ namespace ConfigApp.Tests
         static void Run(bool untilExit, Func<FormMain, bool>[] steps)
         {
             int next = 0;
+            bool posted = false;
             ExceptionDispatchInfo failure = null;
             DateTime deadline = DateTime.Now.AddSeconds(60);
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
+            // Mono fires no tick of a timer while its Tick runs, so each step runs from a message
+            // of its own, and a step that shows a modal window lets the later steps run in it.
+            Control invoker = new Control();
+            IntPtr handle = invoker.Handle;
+            MethodInvoker play = delegate
             {
+                posted = false;
                 FormMain form = Application.OpenForms.OfType<FormMain>().FirstOrDefault();
                 if (failure == null && DateTime.Now > deadline)
-                    failure = ExceptionDispatchInfo.Capture(new TimeoutException("Step " + next + " of " + steps.Length + " did not end; open: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + (f.GetType().Name == "MessageBoxForm" ? " " + Field(f, "msgbox_text") : "")))));
+                    failure = ExceptionDispatchInfo.Capture(new TimeoutException("Step " + next + " of " + steps.Length + " did not end"));
                 if (failure != null || (next == steps.Length && !untilExit))
                 {
                     Form top = Application.OpenForms.Cast<Form>().LastOrDefault();
                     if (top is FormMain)
                     {
-                        typeof(FormMain).GetField("IsExiting", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(top, true);
+                        typeof(FormMain).GetField("IsExiting", Instance).SetValue(top, true);
                         Application.Exit();
                     }
                     else if (top != null)
@@ -89,9 +95,27 @@ namespace ConfigApp.Tests
                     failure = ExceptionDispatchInfo.Capture(e);
                 }
             };
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                if (!posted)
+                {
+                    posted = true;
+                    invoker.BeginInvoke(play);
+                }
+            };
             timer.Start();
+            // A window that blocks its own message loop stops the steps: end the run instead.
+            System.Threading.Timer watchdog = new System.Threading.Timer(delegate
+            {
+                Console.WriteLine("The app hung at step " + next + " of " + steps.Length);
+                Environment.Exit(1);
+            }, null, 90000, -1);
             Program.Main();
+            watchdog.Dispose();
             timer.Dispose();
+            invoker.Dispose();
             foreach (Form left in Application.OpenForms.Cast<Form>().ToArray())
                 left.Dispose();
             if (failure != null)
@@ -108,7 +132,7 @@ namespace ConfigApp.Tests
         {
             for (Type t = owner.GetType(); ; t = t.BaseType)
             {
-                FieldInfo field = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+                FieldInfo field = t.GetField(name, Instance);
                 if (field != null)
                     return field.GetValue(owner);
             }

@@ -448,7 +448,7 @@ namespace ConfigApp
 
                             pb.Value = 100;
                             Thread.Sleep(TimeSpan.FromSeconds(1));
-                            popup.Close();
+                            popup.Invoke((MethodInvoker) delegate { popup.Close(); });
                             popup.Dispose();
                             return;
                         }
