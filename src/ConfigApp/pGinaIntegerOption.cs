@@ -107,7 +107,10 @@ namespace ConfigApp {
             // integer.
             int minVal = Convert.ToInt32(min);
             int maxVal = Convert.ToInt32(max);
-            return new pGinaIntegerOption(valueName, Locale.GetText(valueName), minVal, maxVal);
+            pGinaIntegerOption option = new pGinaIntegerOption(valueName, Locale.GetText(valueName), minVal, maxVal);
+            if (reader.GetAttribute("logLevels") == "true")
+                option.AddButton(Locale.GetText("Log Levels"), delegate { new LogLevelList().ShowDialog(); });
+            return option;
         }
     }
 }

@@ -58,6 +58,9 @@ namespace ConfigApp
                         case "integer":
                             info = pGinaIntegerOption.CreateOptionFromXML(reader, name);
                             break;
+                        case "image":
+                            info = pGinaImageOption.CreateOptionFromXML(reader, name);
+                            break;
                         default:
                             continue;
                     }

@@ -30,6 +30,20 @@ namespace ConfigApp
             p.Controls.Add(label);
             p.Controls.Add(t);
             BoundControl = p;
+            if (macros)
+                AddButton(Locale.GetText("Macros"), delegate { new MacroList().ShowDialog(); });
+        }
+
+        /// <summary>
+        /// Adds a button after the text box that opens the dialog serving this row.
+        /// </summary>
+        public void AddButton(string text, EventHandler click)
+        {
+            Button b = new Button();
+            b.Text = text;
+            b.AutoSize = true;
+            b.Click += click;
+            BoundControl.Controls.Add(b);
         }
 
         public override void Save()

@@ -1,0 +1,100 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+namespace ConfigApp.Tests
+{
+    public class DialogTests
+    {
+        static Func<FormMain, bool> Open(string category, string row, string button)
+        {
+            return form =>
+            {
+                form.treeView.SelectedNode = form.treeView.Nodes[category];
+                App.Click(App.Row(form, category, row), button);
+                return true;
+            };
+        }
+
+        static Func<FormMain, bool> Shown(string dialog)
+        {
+            return form => App.Dialog(dialog) != null;
+        }
+
+        [Fact]
+        public void AnImageChosenThroughImageChooserIsPreviewedAndSaved()
+        {
+            string image = Path.Combine(App.InstallDir, "tile.png");
+            new Bitmap(8, 8).Save(image, ImageFormat.Png);
+            App.Settings.SetValue("TileImage", "");
+            Func<FormMain, TextBox> path = form => (TextBox)App.Row(form, "General", "Logon image").Controls[1];
+
+            App.RunUntilExit(
+                Open("General", "Logon image", "Choose Image"),
+                Shown("ImageChooser"),
+                form =>
+                {
+                    App.Click(App.Dialog("ImageChooser"), "Browse");
+                    return true;
+                },
+                App.ChooseFile(image),
+                form =>
+                {
+                    PictureBox preview = App.Find<PictureBox>(App.Dialog("ImageChooser"), p => true);
+                    Assert.Equal(image, preview.ImageLocation);
+                    if (preview.Image == null)
+                        return false;
+                    App.Click(App.Dialog("ImageChooser"), "Cancel");
+                    return true;
+                },
+                form => App.Dialog("ImageChooser") == null && path(form).Text == "",
+                Open("General", "Logon image", "Choose Image"),
+                Shown("ImageChooser"),
+                form =>
+                {
+                    App.Click(App.Dialog("ImageChooser"), "Browse");
+                    return true;
+                },
+                App.ChooseFile(image),
+                form =>
+                {
+                    App.Click(App.Dialog("ImageChooser"), "Done");
+                    return true;
+                },
+                form =>
+                {
+                    Assert.Equal(image, path(form).Text);
+                    App.Click(form, "OK");
+                    return true;
+                });
+            Assert.Equal(image, App.Settings.GetValue("TileImage"));
+        }
+
+        [Fact]
+        public void TheMacroAndLogLevelListsShowTheirTextAndCloseWithDone()
+        {
+            App.Settings.SetValue("ShowMotd", 1, RegistryValueKind.DWord);
+            Func<string, string, Func<FormMain, bool>> readAndClose = (dialog, file) => form =>
+            {
+                Form list = App.Dialog(dialog);
+                Assert.Equal(File.ReadAllText(Path.Combine(Application.StartupPath, "docs", file)).Trim(),
+                    App.Find<RichTextBox>(list, t => true).Text.Trim());
+                App.Click(list, "Done");
+                return true;
+            };
+            App.Run(
+                Open("General", "Message", "Macros"),
+                Shown("MacroList"),
+                readAndClose("MacroList", "Macros.txt"),
+                form => App.Dialog("MacroList") == null,
+                Open("Logging", "Log level", "Log Levels"),
+                Shown("LogLevelList"),
+                readAndClose("LogLevelList", "Log Levels.txt"),
+                form => App.Dialog("LogLevelList") == null);
+        }
+    }
+}
