@@ -32,16 +32,15 @@ namespace ConfigApp.Tests
             new Bitmap(8, 8).Save(image, ImageFormat.Png);
             App.Settings.SetValue("TileImage", "");
             Func<FormMain, TextBox> path = form => (TextBox)App.Row(form, "General", "Logon image").Controls[1];
+            Func<FormMain, bool> open = Open("General", "Logon image", "Choose Image");
+            Func<FormMain, bool> browse = form =>
+            {
+                App.Click(App.Dialog("ImageChooser"), "Browse");
+                return true;
+            };
 
             App.RunUntilExit(
-                Open("General", "Logon image", "Choose Image"),
-                Shown("ImageChooser"),
-                form =>
-                {
-                    App.Click(App.Dialog("ImageChooser"), "Browse");
-                    return true;
-                },
-                App.ChooseFile(image),
+                open, Shown("ImageChooser"), browse, App.ChooseFile(image),
                 form =>
                 {
                     PictureBox preview = App.Find<PictureBox>(App.Dialog("ImageChooser"), p => true);
@@ -52,14 +51,7 @@ namespace ConfigApp.Tests
                     return true;
                 },
                 form => App.Dialog("ImageChooser") == null && path(form).Text == "",
-                Open("General", "Logon image", "Choose Image"),
-                Shown("ImageChooser"),
-                form =>
-                {
-                    App.Click(App.Dialog("ImageChooser"), "Browse");
-                    return true;
-                },
-                App.ChooseFile(image),
+                open, Shown("ImageChooser"), browse, App.ChooseFile(image),
                 form =>
                 {
                     App.Click(App.Dialog("ImageChooser"), "Done");

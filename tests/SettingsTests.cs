@@ -153,34 +153,23 @@ namespace ConfigApp.Tests
         [Fact]
         public void StartAndStopServiceShowTheNewStatus()
         {
+            Func<string, Func<FormMain, bool>> press = button => form =>
+            {
+                form.treeView.SelectedNode = form.treeView.Nodes["System Information"];
+                App.Click(App.Page(form, "System Information"), button);
+                return true;
+            };
             Func<FormMain, bool> popupShown = form => App.Dialog("Form") != null;
             Func<FormMain, bool> popupGone = form => App.Dialog("Form") == null;
-            App.Run(
-                form =>
-                {
-                    form.treeView.SelectedNode = form.treeView.Nodes["System Information"];
-                    App.Click(App.Page(form, "System Information"), "Start");
-                    return true;
-                },
-                popupShown,
-                popupGone,
-                form =>
-                {
-                    InnerFlowPanel service = App.Row(form, "System Information", "Service Status: Running");
-                    Assert.False(service.Controls[1].Enabled);
-                    Assert.True(service.Controls[2].Enabled);
-                    App.Click(service, "Stop");
-                    return true;
-                },
-                popupShown,
-                popupGone,
-                form =>
-                {
-                    InnerFlowPanel service = App.Row(form, "System Information", "Service Status: Stopped");
-                    Assert.True(service.Controls[1].Enabled);
-                    Assert.False(service.Controls[2].Enabled);
-                    return true;
-                });
+            Func<string, Func<FormMain, bool>> shows = status => form =>
+            {
+                InnerFlowPanel service = App.Row(form, "System Information", "Service Status: " + status);
+                Assert.Equal(status == "Stopped", service.Controls[1].Enabled);
+                Assert.Equal(status == "Running", service.Controls[2].Enabled);
+                return true;
+            };
+            App.Run(press("Start"), popupShown, popupGone, shows("Running"),
+                press("Stop"), popupShown, popupGone, shows("Stopped"));
         }
     }
 }
