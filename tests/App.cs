@@ -128,6 +128,32 @@ namespace ConfigApp.Tests
             return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == typeName);
         }
 
+        /// <summary>
+        /// A step that shows a category's page and presses a button of the row that Row finds.
+        /// </summary>
+        public static Func<FormMain, bool> Press(string category, string row, string button)
+        {
+            return form =>
+            {
+                form.treeView.SelectedNode = form.treeView.Nodes[category];
+                Click(Row(form, category, row), button);
+                return true;
+            };
+        }
+
+        /// <summary>
+        /// Steps that wait for a window of that type to be open, or closed.
+        /// </summary>
+        public static Func<FormMain, bool> Shown(string typeName)
+        {
+            return form => Dialog(typeName) != null;
+        }
+
+        public static Func<FormMain, bool> Gone(string typeName)
+        {
+            return form => Dialog(typeName) == null;
+        }
+
         public static object Field(object owner, string name)
         {
             for (Type t = owner.GetType(); ; t = t.BaseType)

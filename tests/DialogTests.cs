@@ -10,21 +10,6 @@ namespace ConfigApp.Tests
 {
     public class DialogTests
     {
-        static Func<FormMain, bool> Open(string category, string row, string button)
-        {
-            return form =>
-            {
-                form.treeView.SelectedNode = form.treeView.Nodes[category];
-                App.Click(App.Row(form, category, row), button);
-                return true;
-            };
-        }
-
-        static Func<FormMain, bool> Shown(string dialog)
-        {
-            return form => App.Dialog(dialog) != null;
-        }
-
         [Fact]
         public void AnImageChosenThroughImageChooserIsPreviewedAndSaved()
         {
@@ -32,7 +17,7 @@ namespace ConfigApp.Tests
             new Bitmap(8, 8).Save(image, ImageFormat.Png);
             App.Settings.SetValue("TileImage", "");
             Func<FormMain, TextBox> path = form => (TextBox)App.Row(form, "General", "Logon image").Controls[1];
-            Func<FormMain, bool> open = Open("General", "Logon image", "Choose Image");
+            Func<FormMain, bool> open = App.Press("General", "Logon image", "Choose Image");
             Func<FormMain, bool> browse = form =>
             {
                 App.Click(App.Dialog("ImageChooser"), "Browse");
@@ -40,7 +25,7 @@ namespace ConfigApp.Tests
             };
 
             App.RunUntilExit(
-                open, Shown("ImageChooser"), browse, App.ChooseFile(image),
+                open, App.Shown("ImageChooser"), browse, App.ChooseFile(image),
                 form =>
                 {
                     PictureBox preview = App.Find<PictureBox>(App.Dialog("ImageChooser"), p => true);
@@ -51,7 +36,7 @@ namespace ConfigApp.Tests
                     return true;
                 },
                 form => App.Dialog("ImageChooser") == null && path(form).Text == "",
-                open, Shown("ImageChooser"), browse, App.ChooseFile(image),
+                open, App.Shown("ImageChooser"), browse, App.ChooseFile(image),
                 form =>
                 {
                     App.Click(App.Dialog("ImageChooser"), "Done");
@@ -79,14 +64,14 @@ namespace ConfigApp.Tests
                 return true;
             };
             App.Run(
-                Open("General", "Message", "Macros"),
-                Shown("MacroList"),
+                App.Press("General", "Message", "Macros"),
+                App.Shown("MacroList"),
                 readAndClose("MacroList", "Macros.txt"),
-                form => App.Dialog("MacroList") == null,
-                Open("Logging", "Log level", "Log Levels"),
-                Shown("LogLevelList"),
+                App.Gone("MacroList"),
+                App.Press("Logging", "Log level", "Log Levels"),
+                App.Shown("LogLevelList"),
                 readAndClose("LogLevelList", "Log Levels.txt"),
-                form => App.Dialog("LogLevelList") == null);
+                App.Gone("LogLevelList"));
         }
     }
 }

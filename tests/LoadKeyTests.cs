@@ -17,12 +17,7 @@ namespace ConfigApp.Tests
             return chosen;
         }
 
-        static Func<FormMain, bool> LoadKey = form =>
-        {
-            form.treeView.SelectedNode = form.treeView.Nodes["System Information"];
-            App.Click(App.Page(form, "System Information"), "Load Key");
-            return true;
-        };
+        static readonly Func<FormMain, bool> LoadKey = App.Press("System Information", "Encryption Key", "Load Key");
 
         [Fact]
         public void LoadKeyInstallsTheChosenKeyAndReencryptsTheUserName()

@@ -153,14 +153,6 @@ namespace ConfigApp.Tests
         [Fact]
         public void StartAndStopServiceShowTheNewStatus()
         {
-            Func<string, Func<FormMain, bool>> press = button => form =>
-            {
-                form.treeView.SelectedNode = form.treeView.Nodes["System Information"];
-                App.Click(App.Page(form, "System Information"), button);
-                return true;
-            };
-            Func<FormMain, bool> popupShown = form => App.Dialog("Form") != null;
-            Func<FormMain, bool> popupGone = form => App.Dialog("Form") == null;
             Func<string, Func<FormMain, bool>> shows = status => form =>
             {
                 InnerFlowPanel service = App.Row(form, "System Information", "Service Status: " + status);
@@ -168,8 +160,8 @@ namespace ConfigApp.Tests
                 Assert.Equal(status == "Running", service.Controls[2].Enabled);
                 return true;
             };
-            App.Run(press("Start"), popupShown, popupGone, shows("Running"),
-                press("Stop"), popupShown, popupGone, shows("Stopped"));
+            App.Run(App.Press("System Information", "Service Status", "Start"), App.Shown("Form"), App.Gone("Form"), shows("Running"),
+                App.Press("System Information", "Service Status", "Stop"), App.Shown("Form"), App.Gone("Form"), shows("Stopped"));
         }
     }
 }
