@@ -13,8 +13,10 @@ namespace ConfigApp.Tests
         [Fact]
         public void AnImageChosenThroughImageChooserIsPreviewedAndSaved()
         {
-            string image = Path.Combine(App.InstallDir, "tile.png");
-            new Bitmap(8, 8).Save(image, ImageFormat.Png);
+            // The option's filter leaves a .gif out of the file dialog's list: Mono's dialog draws no
+            // thumbnail of it, so closing the dialog cannot hang on one.
+            string image = Path.Combine(App.InstallDir, "tile.gif");
+            new Bitmap(8, 8).Save(image, ImageFormat.Gif);
             App.Settings.SetValue("TileImage", "");
             Func<FormMain, TextBox> path = form => (TextBox)App.Row(form, "General", "Logon image").Controls[1];
             Func<FormMain, bool> open = App.Press("General", "Logon image", "Choose Image");
