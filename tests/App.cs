@@ -27,6 +27,8 @@ namespace ConfigApp.Tests
         {
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(InstallDir, "registry"));
             CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("en-US");
+            // A control touched from a thread other than its own then throws, as under a debugger.
+            Control.CheckForIllegalCrossThreadCalls = true;
             Directory.CreateDirectory(InstallDir);
             foreach (string name in new[] { "pGinaCrypt.dll", "pGinaKey.dll" })
                 File.Copy(Path.Combine(Application.StartupPath, name), Path.Combine(InstallDir, name));

@@ -406,59 +406,80 @@ namespace ConfigApp
             popup.Controls.Add(label);
             popup.Controls.Add(pb);
 
+            Exception error = null;
             Thread action = new Thread(() =>
-                {                    
-                    if(status == ServiceControllerStatus.Running) 
+                {
+                    try
                     {
-                        pGinaSrvCS.Start();                                
-                    }
-                    else 
-                    {
-                        pGinaSrvCS.Stop();
-                    }
+                        if(status == ServiceControllerStatus.Running) 
+                        {
+                            pGinaSrvCS.Start();                                
+                        }
+                        else 
+                        {
+                            pGinaSrvCS.Stop();
+                        }
 
-                    Thread.Sleep(TimeSpan.FromSeconds(1));
-                    pGinaSrvCS.Refresh();
-
-                    // 21 polls one second apart, after an initial one-second wait; five percent
-                    // per poll fills the bar after 20 polls, so the wait lasts about 22 seconds.
-                    for (int i = 0; i <= 20; i++ )
-                    {
-                        pb.Increment(5);
                         Thread.Sleep(TimeSpan.FromSeconds(1));
                         pGinaSrvCS.Refresh();
-                        if(pGinaSrvCS.Status == status) 
+
+                        // 21 polls one second apart, after an initial one-second wait; five percent
+                        // per poll fills the bar after 20 polls, so the wait lasts about 22 seconds.
+                        for (int i = 0; i <= 20; i++ )
                         {
-
-                            // Controls[3] is the service row added in FormMain_Load; inside it, 0
-                            // is the status label, 1 is Start and 2 is Stop.
-                            InnerFlowPanel flow = (InnerFlowPanel) (((FlowLayoutPanel) ((GroupBox) treeView.Nodes[Locale.GetText("System Information")].Tag).Controls[0]).Controls[3]);
-                            flow.Controls[0].Text = Locale.GetText("Service Status") + ": " + pGinaSrvCS.Status;
-
-                            if (status == ServiceControllerStatus.Running) 
-                            {
-                                flow.Controls[1].Enabled = false;
-                                flow.Controls[2].Enabled = true;
-                            }
-                            else 
-                            {
-                                flow.Controls[1].Enabled = true;
-                                flow.Controls[2].Enabled = false;
-                            }
-
-                            pb.Value = 100;
+                            popup.Invoke((MethodInvoker) delegate { pb.Increment(5); });
                             Thread.Sleep(TimeSpan.FromSeconds(1));
-                            popup.Invoke((MethodInvoker) delegate { popup.Close(); });
-                            popup.Dispose();
-                            return;
+                            pGinaSrvCS.Refresh();
+                            if(pGinaSrvCS.Status == status) 
+                            {
+                                // The controls belong to the UI thread, so they change there.
+                                popup.Invoke((MethodInvoker) delegate
+                                {
+                                    // Controls[3] is the service row added in FormMain_Load; inside it, 0
+                                    // is the status label, 1 is Start and 2 is Stop.
+                                    InnerFlowPanel flow = (InnerFlowPanel) (((FlowLayoutPanel) ((GroupBox) treeView.Nodes[Locale.GetText("System Information")].Tag).Controls[0]).Controls[3]);
+                                    flow.Controls[0].Text = Locale.GetText("Service Status") + ": " + pGinaSrvCS.Status;
+
+                                    if (status == ServiceControllerStatus.Running) 
+                                    {
+                                        flow.Controls[1].Enabled = false;
+                                        flow.Controls[2].Enabled = true;
+                                    }
+                                    else 
+                                    {
+                                        flow.Controls[1].Enabled = true;
+                                        flow.Controls[2].Enabled = false;
+                                    }
+
+                                    pb.Value = 100;
+                                });
+                                Thread.Sleep(TimeSpan.FromSeconds(1));
+                                return;
+                            }
                         }
                     }
+                    catch (Exception ex)
+                    {
+                        // Start and Stop throw when the service cannot take the command, e.g. while
+                        // it is pending.
+                        error = ex;
+                    }
+                    finally
+                    {
+                        // The popup has no close box, so it closes here also when the command fails
+                        // or the service does not reach the state in time.
+                        popup.Invoke((MethodInvoker) delegate { popup.Close(); });
+                    }
                 });
-                action.Start();                
+                // Started once the popup is up, so the worker can always reach it through Invoke.
+                popup.Shown += delegate { action.Start(); };
                 popup.ShowDialog();
                 // ShowDialog returns only once the popup closes, so Join then waits for the worker
                 // to finish.
-                action.Join();                                   
+                action.Join();
+                popup.Dispose();
+                if (error != null)
+                    MessageBox.Show(error.Message);
         }
 
         /// <summary>
