@@ -17,7 +17,9 @@ namespace ConfigApp.Tests
             // thumbnail of it, so closing the dialog cannot hang on one.
             string image = Path.Combine(App.InstallDir, "tile.gif");
             new Bitmap(8, 8).Save(image, ImageFormat.Gif);
-            App.Settings.SetValue("TileImage", "");
+            // The chooser opens on the stored path even when its file is gone.
+            string gone = Path.Combine(App.InstallDir, "gone.png");
+            App.Settings.SetValue("TileImage", gone);
             Func<FormMain, TextBox> path = form => (TextBox)App.Row(form, "General", "Logon image").Controls[1];
             Func<FormMain, bool> open = App.Press("General", "Logon image", "Choose Image");
             Func<FormMain, bool> browse = form =>
@@ -37,7 +39,7 @@ namespace ConfigApp.Tests
                     App.Click(App.Dialog("ImageChooser"), "Cancel");
                     return true;
                 },
-                form => App.Dialog("ImageChooser") == null && path(form).Text == "",
+                form => App.Dialog("ImageChooser") == null && path(form).Text == gone,
                 open, App.Shown("ImageChooser"), browse, App.ChooseFile(image),
                 form =>
                 {

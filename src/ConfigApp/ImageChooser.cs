@@ -60,7 +60,7 @@ namespace ConfigApp
 
 			ChooseImagePreview.ImageLocation = FileName;
 
-			if ( ChooseImagePreview.ImageLocation != "" ) // Can't load if no image selected.
+			if ( File.Exists( ChooseImagePreview.ImageLocation ) ) // Can't load if no image selected, or it is gone.
 				ChooseImagePreview.Load();
 
 		}
@@ -101,6 +101,7 @@ namespace ConfigApp
 				this.FileName = OpenFileDlg.FileName;
 				ChooseImagePreview.ImageLocation = this.FileName;
 			}
+			OpenFileDlg.Dispose();
 
 		}
 
