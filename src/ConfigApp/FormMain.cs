@@ -154,6 +154,7 @@ namespace ConfigApp
                 // app.
                 RegistryKey unInstKey = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Uninstall\pGina");
                 versionLabel.Text = Locale.GetText("pGina Version") + ": " + unInstKey.GetValue("DisplayVersion").ToString();
+                unInstKey.Close();
                 sysinfo.Controls.Add(versionLabel);
                 sysinfo.Controls.Add(versionButton);
                 AddCategory(Locale.GetText("System Information"), sysinfo);
@@ -167,18 +168,19 @@ namespace ConfigApp
                 OperatingSystem os = System.Environment.OSVersion;
                 string osName = "Windows ";
                 
-                switch(os.Version.Minor)
+                switch(os.Version.ToString(2))
                 {
-                    case 0:
+                    case "6.0":
                         osName += "Vista"; 
                         break;
-                    case 1:
+                    case "6.1":
                         osName += "7"; 
                         break;
                 }
                 unInstKey = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Uninstall\pGina");
                 osLabel.Text = Locale.GetText("Operating System") + ": " + osName + " (" +
                     unInstKey.GetValue("windowsArchitecture").ToString() + ")";
+                unInstKey.Close();
                 sysinfo.Controls.Add(osLabel);
                 sysinfo.Controls.Add(osButton);
                 AddCategory(Locale.GetText("System Information"), sysinfo);
@@ -503,7 +505,8 @@ namespace ConfigApp
                     // The failing option is highlighted and its page shown so the user can correct
                     // it.
                     info.Highlight();
-                    ShowCategory(info.Category);
+                    // Selecting the node hides the page shown now, as a click on it would.
+                    treeView.SelectedNode = treeView.Nodes[info.Category];
                     MessageBox.Show(ex.Message + "\r\n\r\nNOTICE: Some settings may have already been saved!",
                         "Error saving setting");
                     success = false;

@@ -61,6 +61,7 @@ namespace pGinaCommon {
             {
                 return false;
             }
+            rk.Close();
             return true;
         }
 
@@ -71,8 +72,9 @@ namespace pGinaCommon {
                 // CreateSubKey makes the key if it is missing. Any failure, including a stored
                 // value that is not a DWORD, leaves the default of 0, which reads as false.
                 RegistryKey rk = Registry.LocalMachine.CreateSubKey(regPath);
-                value = (int)rk.GetValue(valueName, 0);
+                object stored = rk.GetValue(valueName, 0);
                 rk.Close();
+                value = (int)stored;
             } catch {
             }
             // Any nonzero DWORD counts as true, not just 1.
@@ -107,8 +109,9 @@ namespace pGinaCommon {
                 // A missing value, a non-DWORD value or a failure to open the key all return 0, so
                 // 0 cannot be told apart from an error.
                 RegistryKey rk = Registry.LocalMachine.CreateSubKey(regPath);
-                value = (int)rk.GetValue(valueName, 0);
+                object stored = rk.GetValue(valueName, 0);
                 rk.Close();
+                value = (int)stored;
             } catch {
             }
             return value;
@@ -138,8 +141,9 @@ namespace pGinaCommon {
             try {
                 RegistryKey rk = Registry.LocalMachine.CreateSubKey(regPath);
                 // A missing value gives null, which is returned as an empty string.
-                value = (string)rk.GetValue(valueName);
+                object stored = rk.GetValue(valueName);
                 rk.Close();
+                value = (string)stored;
             } catch {
             }
             if (value == null) {
@@ -153,8 +157,9 @@ namespace pGinaCommon {
             string value = "";
             try {
                 RegistryKey rk = Registry.LocalMachine.CreateSubKey(regPath);
-                value = (string)rk.GetValue(valueName);
+                object stored = rk.GetValue(valueName);
                 rk.Close();
+                value = (string)stored;
             } catch {
             }
             // A missing value returns "" without going through Decrypt.
@@ -202,7 +207,9 @@ namespace pGinaCommon {
         public string[] GetSubkeys() {
             // The key must exist; OpenSubKey gives null otherwise.
             RegistryKey rk = Registry.LocalMachine.OpenSubKey(regPath);
-            return rk.GetSubKeyNames();
+            string[] names = rk.GetSubKeyNames();
+            rk.Close();
+            return names;
         }
     }
 }
