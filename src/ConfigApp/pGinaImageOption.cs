@@ -14,11 +14,13 @@ namespace ConfigApp
             TextBox t = BoundControl.Controls[1] as TextBox;
             AddButton(Locale.GetText("Choose Image"), delegate
             {
-                ImageChooser chooser = new ImageChooser(regValueName, description, validExtensions, width, height, t.Text);
-                chooser.ShowDialog();
-                // Done only closes the chooser; Cancel disposes it.
-                if (!chooser.IsDisposed)
-                    t.Text = chooser.FileName;
+                using (ImageChooser chooser = new ImageChooser(regValueName, description, validExtensions, width, height, t.Text))
+                {
+                    chooser.ShowDialog();
+                    // Done only closes the chooser; Cancel disposes it.
+                    if (!chooser.IsDisposed)
+                        t.Text = chooser.FileName;
+                }
             });
         }
 

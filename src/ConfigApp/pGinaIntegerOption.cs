@@ -109,7 +109,7 @@ namespace ConfigApp {
             int maxVal = Convert.ToInt32(max);
             pGinaIntegerOption option = new pGinaIntegerOption(valueName, Locale.GetText(valueName), minVal, maxVal);
             if (reader.GetAttribute("logLevels") == "true")
-                option.AddButton(Locale.GetText("Log Levels"), delegate { new LogLevelList().ShowDialog(); });
+                option.AddButton(Locale.GetText("Log Levels"), delegate { using (LogLevelList list = new LogLevelList()) list.ShowDialog(); });
             return option;
         }
     }

@@ -31,7 +31,7 @@ namespace ConfigApp
             p.Controls.Add(t);
             BoundControl = p;
             if (macros)
-                AddButton(Locale.GetText("Macros"), delegate { new MacroList().ShowDialog(); });
+                AddButton(Locale.GetText("Macros"), delegate { using (MacroList list = new MacroList()) list.ShowDialog(); });
         }
 
         /// <summary>
