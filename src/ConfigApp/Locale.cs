@@ -14,7 +14,7 @@ namespace ConfigApp {
         static string localeFile = "";
 
         public static void Init() {
-            bool locale_file_exists = false;
+            bool locale_file_missing = false;
             bool default_is_english = false;
             string path = Application.StartupPath;
 
@@ -28,11 +28,11 @@ namespace ConfigApp {
             if (System.IO.File.Exists(localeFile) == false) {
                 localeFile = path + "\\locale\\locale_en.txt";
                 default_is_english = true;
-                if (System.IO.File.Exists(localeFile) == false) locale_file_exists = true;
+                if (System.IO.File.Exists(localeFile) == false) locale_file_missing = true;
 
             }
 
-            if (locale_file_exists == true) throw new Exception("Error: Could not locate a language file!");
+            if (locale_file_missing == true) throw new Exception("Error: Could not locate a language file!");
             if (default_is_english == true) MessageBox.Show("Warning: A locale file does not exist for the current locale! English options will be used instead.");
 
         }
