@@ -544,8 +544,7 @@ namespace ConfigApp
 
         private bool ShouldExit()
         {
-            bool ret = true;
-            if (ret && MessageBox.Show(
+            if (MessageBox.Show(
                 "Your settings have not been saved, are you sure you want to exit?",
                 "Exit?", MessageBoxButtons.YesNo) == DialogResult.No)
             {
