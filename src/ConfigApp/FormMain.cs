@@ -439,7 +439,7 @@ namespace ConfigApp
                                 {
                                     // Controls[3] is the service row added in FormMain_Load; inside it, 0
                                     // is the status label, 1 is Start and 2 is Stop.
-                                    InnerFlowPanel flow = (InnerFlowPanel) (((FlowLayoutPanel) ((GroupBox) treeView.Nodes[Locale.GetText("System Information")].Tag).Controls[0]).Controls[3]);
+                                    InnerFlowPanel flow = (InnerFlowPanel) ((GroupBox) treeView.Nodes[Locale.GetText("System Information")].Tag).Controls[0].Controls[3];
                                     flow.Controls[0].Text = Locale.GetText("Service Status") + ": " + pGinaSrvCS.Status;
 
                                     if (status == ServiceControllerStatus.Running) 

@@ -10,10 +10,9 @@ namespace ConfigApp {
             MinValue = min;
 
             // Set the max length of the textbox
-            InnerFlowPanel p = BoundControl as InnerFlowPanel;
             // The constructor passes 5 as the base width argument; the text box is the second
             // control in the panel that base builds.
-            TextBox t = p.Controls[1] as TextBox;
+            TextBox t = BoundControl.Controls[1] as TextBox;
 
             // Calc len in chars for size
             int i;
@@ -75,7 +74,7 @@ namespace ConfigApp {
             try {
                 // Only a FormatException is rewrapped with the option name; other conversion
                 // errors propagate unchanged.
-                val = Convert.ToInt32(((TextBox)((InnerFlowPanel)(BoundControl)).Controls[1]).Text);
+                val = Convert.ToInt32(((TextBox)BoundControl.Controls[1]).Text);
             } catch (FormatException) {
                 throw new Exception(String.Format("{0} must be a valid integer!", RegValueName));
             }

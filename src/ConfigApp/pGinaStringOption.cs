@@ -48,7 +48,7 @@ namespace ConfigApp
 
         public override void Save()
         {
-            pGina.Settings.SetString(RegValueName, ((TextBox)((InnerFlowPanel)(BoundControl)).Controls[1]).Text);
+            pGina.Settings.SetString(RegValueName, ((TextBox)BoundControl.Controls[1]).Text);
         }
 
         public static pGinaOptionInfo CreateOptionFromXML(XmlTextReader reader, string valueName)
